@@ -12,7 +12,7 @@ public class Score : MonoBehaviour
 	{
 		// Reads the stored best score once; if the key was never written or was deleted, GetInt
 		// returns 0.
-		score = PlayerPrefs.GetInt("ABRIO_PlayerScore");
+		score = PlayerPrefs.GetInt("TALDANIA_PlayerScore");
 	}
 	
 	public virtual void Update() 
@@ -21,7 +21,7 @@ public class Score : MonoBehaviour
 		{
 			// Deleting the key does not reset the shown score, which keeps its Start value until
 			// the screen is loaded again.
-			PlayerPrefs.DeleteKey("ABRIO_PlayerScore");
+			PlayerPrefs.DeleteKey("TALDANIA_PlayerScore");
 		}
 	}
 	
