@@ -52,11 +52,12 @@ namespace UnityEngine
 	public enum ScaleMode { ScaleToFit }
 
 	/// <summary>Records each call as a line of the frame's screen. A Button returns true on the frame whose
-	/// pending click names its caption.</summary>
+	/// pending click names its caption; as in Unity, a frame that handled a click is drawn again.</summary>
 	public static class GUI
 	{
 		internal static List<string> drawn = new List<string>();
 		internal static string click;
+		internal static bool clicked;
 
 		public static GUISkin skin;
 
@@ -66,6 +67,7 @@ namespace UnityEngine
 			if (click != text)
 				return false;
 			click = null;
+			clicked = true;
 			return true;
 		}
 
@@ -89,7 +91,7 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; internal set; }
 
-		/// <summary>Replaces the scene at the end of the frame.</summary>
+		/// <summary>Replaces the scene before the next frame.</summary>
 		public static void LoadLevel(int index) => next = index;
 		public static void LoadLevel(string name) => next = Engine.scenes.FindIndex(s => s.name == name);
 
@@ -177,37 +179,44 @@ namespace UnityEngine
 			return original;
 		}
 
+		/// <summary>Loads the scene now, ready for its first frame.</summary>
+		public static void Load(string name)
+		{
+			Application.LoadLevel(name);
+			Load(Application.next.Value);
+		}
+
 		/// <summary>Runs seconds of frames, at least one, holding the keys (joined with +) and moving the mouse
-		/// by mouseX, mouseY each frame; all are released after. A frame that loads a scene is followed by
-		/// at least one of the new scene, so that the screen shows it.</summary>
+		/// by mouseX, mouseY each frame; all are released after.</summary>
 		public static void Run(float seconds, string keys = "", float mouseX = 0, float mouseY = 0)
 		{
 			Input.held = new HashSet<string>(keys.Split('+', StringSplitOptions.RemoveEmptyEntries).Select(Input.Key));
 			Input.mouse = new Vector2(mouseX, mouseY);
-			int frames = Math.Max(1, (int)Math.Round(seconds / Time.frame));
-			while (frames-- > 0 && !quitting)
-				if (Step())
-					frames = Math.Max(frames, 1);
+			for (int frames = Math.Max(1, (int)Math.Round(seconds / Time.frame)); frames > 0 && !quitting; frames--)
+				Step();
 			Input.held.Clear();
 			Input.heldBefore.Clear();
 			Input.mouse = new Vector2(0, 0);
 		}
 
-		/// <summary>Clicks the button of that caption on the next frame, and runs one more frame to show what it
-		/// did; false when the screen shows no such button.</summary>
+		/// <summary>Clicks the button of that caption on the next frame and, unless that loads a scene or quits,
+		/// runs one more frame to show what it did; false when the screen shows no such button.</summary>
 		public static bool Click(string caption)
 		{
 			if (!GUI.drawn.Any(call => call.StartsWith("button \"" + caption + "\"")))
 				return false;
 			GUI.click = caption;
-			Run(2 * Time.frame);
+			Run(0);
 			GUI.click = null;
+			if (Application.next == null && !quitting)
+				Run(0);
 			return true;
 		}
 
-		/// <summary>Runs one frame; true when it ends by loading a scene.</summary>
-		public static bool Step()
+		public static void Step()
 		{
+			if (Application.next is int index)
+				Load(index);
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b.started))
 				if (behaviour.gameObject.active)
@@ -218,7 +227,13 @@ namespace UnityEngine
 			Send("Update");
 			Physics();
 			GUI.drawn.Clear();
+			GUI.clicked = false;
 			Send("OnGUI");
+			if (GUI.clicked)
+			{
+				GUI.drawn.Clear();
+				Send("OnGUI");
+			}
 			foreach ((GameObject target, float time) in doomed.Where(d => d.time <= Time.time).ToList())
 			{
 				doomed.Remove((target, time));
@@ -226,10 +241,6 @@ namespace UnityEngine
 				objects.Remove(target);
 			}
 			Input.heldBefore = new HashSet<string>(Input.held);
-			if (Application.next is not int index)
-				return false;
-			Load(index);
-			return true;
 		}
 
 		/// <summary>The scene, the frame's GUI calls, the active GUITexts and GUITextures, the music, and each
@@ -237,7 +248,7 @@ namespace UnityEngine
 		public static string Read()
 		{
 			StringBuilder screen = new StringBuilder(Invariant($"== {scenes[Application.loadedLevel].name}, {Time.time:0.00} s"));
-			screen.AppendLine((Time.timeScale == 0 ? ", paused" : "") + (Screen.fullScreen ? ", full screen" : "") + (Screen.lockCursor ? ", cursor locked" : ""));
+			screen.AppendLine((Application.next is int next ? ", loading " + scenes[next].name : "") + (Time.timeScale == 0 ? ", paused" : "") + (Screen.fullScreen ? ", full screen" : "") + (Screen.lockCursor ? ", cursor locked" : ""));
 			foreach (string call in GUI.drawn)
 				screen.AppendLine("gui " + call);
 			foreach (GUIText text in Live<GUIText>())
@@ -267,7 +278,7 @@ namespace UnityEngine
 		private static void Send(string message)
 		{
 			foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
-				if (behaviour.gameObject.active)
+				if (behaviour.started && behaviour.gameObject.active)
 					behaviour.Send(message);
 		}
 
