@@ -18,6 +18,13 @@ public class JobTests
 		Time.timeScale = 1;
 	}
 
+	/// <summary>Loads the scene and runs its first frame.</summary>
+	private static void Play(string scene)
+	{
+		Load(scene);
+		Commands.Run("wait 0");
+	}
+
 	private static T Get<T>(string name) => Of<T>(GameObject.Find(name));
 
 	private static T Of<T>(GameObject owner) => (T)(object)owner.GetComponent(typeof(T));
@@ -82,8 +89,7 @@ public class JobTests
 	[Fact]
 	public void QuitEndsTheRunThoughPlayUrlCannotStart()
 	{
-		Load("Menu");
-		Commands.Run("wait 0");
+		Play("Menu");
 		StringWriter errors = new StringWriter();
 		Console.SetError(errors);
 		Commands.Run("click ВЫХОД");
@@ -94,15 +100,13 @@ public class JobTests
 	[Fact]
 	public void ALostGamesScoreShowsInTheBestScorePanelUntilDDeletesIt()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		Ship.life = 1;
 		Ship.totalScore = 700;
 		Spawn(0, Vector3.zero);
 		Commands.Run("wait 0");
 		Assert.Contains("Набрано очков:700", Get<GUIText>("FinishText").text);
-		Load("Menu");
-		Commands.Run("wait 0");
+		Play("Menu");
 		Assert.Contains("label \"700\"", Commands.Run("click Счет"));
 		Commands.Run("key d");
 		Assert.Equal(0, PlayerPrefs.GetInt("TALDANIA_PlayerScore"));
@@ -146,8 +150,7 @@ public class JobTests
 	[Fact]
 	public void AnEnemyCostsALifeAndAWeaponLevelAndPickupsAddThem()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		GameObject enemy = Spawn(0, Vector3.zero);
 		Commands.Run("wait 0");
 		Assert.Equal((9, -1), (Ship.life, Ship.weaponLevel));
@@ -165,8 +168,7 @@ public class JobTests
 	[Fact]
 	public void TheHudShowsTheLifeBarTheScoreAndAStarAWeaponLevel()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		Ship.weaponLevel = 2;
 		Ship.score = 300;
 		string screen = Commands.Run("wait 0");
@@ -192,8 +194,7 @@ public class JobTests
 	{
 		Load("Level");
 		Assert.Equal(2, Count(Commands.Run("key Fire1 1"), "body Bullet(Clone)"));
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		Ship.weaponLevel = 3;
 		Assert.Equal(5, Count(Commands.Run("key Fire1 1"), "body Bullet(Clone)"));
 	}
@@ -201,8 +202,7 @@ public class JobTests
 	[Fact]
 	public void ABulletScoresAnEnemyHitAndGoesAndBulletsExpire()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		GameObject cruiser = Spawn(2, new Vector3(0, 3, 20));
 		GameObject bullet = Shot("Gun", new Vector3(0, 3, 19));
 		GameObject stray = Shot("Gun1", new Vector3(0, -3, 19));
@@ -217,8 +217,7 @@ public class JobTests
 	[Fact]
 	public void Bullet1PassesThroughEnemiesScoringNothingAndAnythingElseRemovesIt()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		Spawn(2, new Vector3(0, 3, 20));
 		GameObject bullet = Shot("Gun1", new Vector3(0, 3, 19));
 		Commands.Run("wait 0");
@@ -250,8 +249,7 @@ public class JobTests
 	[Fact]
 	public void AnEnemyWandersWithinItsLimitsAndExplodesWhenItsLifeRunsOut()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		GameObject fighter = Spawn(1, new Vector3(0, 0, 10));
 		Of<Enemy>(fighter).explosionLife = 0.5f;
 		Commands.Run("wait 2");
@@ -272,8 +270,7 @@ public class JobTests
 	[Fact]
 	public void AnEnemySurvivesAHitWhileLifeIsLeftAndACrashKillsItWithNoPoints()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		GameObject asteroid = Spawn(0, new Vector3(0, 0, 3));
 		Of<Enemy>(asteroid).life = 3;
 		Shot("Gun", new Vector3(0, 0, 3));
@@ -289,8 +286,7 @@ public class JobTests
 	[Fact]
 	public void AKillShowsItsPointsUnderTheScorePanel()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		Spawn(0, new Vector3(0, 3, 20));
 		Shot("Gun", new Vector3(0, 3, 20));
 		Assert.Contains("label \"+100\" (896, 64, 128, 32)", Commands.Run("wait 0.1"));
@@ -348,8 +344,7 @@ public class JobTests
 	[Fact]
 	public void TheBoundaryDestroysWhatEntersIt()
 	{
-		Load("Level");
-		Commands.Run("wait 0");
+		Play("Level");
 		GameObject asteroid = Spawn(0, new Vector3(0, 0, -30));
 		Commands.Run("wait 0");
 		Assert.False(asteroid);
