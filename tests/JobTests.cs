@@ -90,9 +90,11 @@ public class JobTests
 	public void QuitEndsTheRunThoughPlayUrlCannotStart()
 	{
 		Play("Menu");
+		TextWriter standardError = Console.Error;
 		StringWriter errors = new StringWriter();
 		Console.SetError(errors);
 		Commands.Run("click ВЫХОД");
+		Console.SetError(standardError);
 		Assert.True(Engine.quitting);
 		Assert.Empty(errors.ToString());
 	}
@@ -256,7 +258,7 @@ public class JobTests
 		Vector3 at = fighter.transform.position;
 		Assert.Equal(15, at.z);
 		Assert.True(Math.Abs(at.x) < 4.1f && Math.Abs(at.y) < 4.1f && at.x != 0);
-		foreach (int hit in new[] { 1, 2, 3 })
+		for (int hit = 0; hit < 3; hit++)
 		{
 			Shot("Gun", fighter.transform.position);
 			Commands.Run("wait 0");

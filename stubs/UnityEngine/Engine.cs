@@ -213,7 +213,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Step()
+		private static void Step()
 		{
 			if (Application.next is int index)
 				Load(index);
