@@ -65,20 +65,18 @@ public class Enemy : MonoBehaviour
 					// depth.
 					if (!(this.transform.position.z >= movementLimits.z))
 					{
-						float _z1_ = movementLimits.z;
-						UnityEngine.Vector3 _value2_ = this.transform.position;
-						var _assign1_ = _value2_.z = _z1_;
-						UnityEngine.Vector3 _assign2_ = this.transform.position = _value2_;
+						UnityEngine.Vector3 position = this.transform.position;
+						position.z = movementLimits.z;
+						this.transform.position = position;
 					}
 					
 					// Reaching a bound rerolls the direction, which may pick the same one again.
 					if (initDirection == 1 || initDirection == 3)
 						if (!(this.transform.position.x <= - movementLimits.x))
 						{
-							float __x10_ = this.transform.position.x - movementSpeed;
-							UnityEngine.Vector3 _target13_ = this.transform.position;
-							var _assign11_ = _target13_.x = __x10_;
-							UnityEngine.Vector3 _assign12_ = this.transform.position = _target13_;
+							UnityEngine.Vector3 position = this.transform.position;
+							position.x -= movementSpeed;
+							this.transform.position = position;
 						}
 						else
 							initDirection = UnityEngine.Random.Range(1, 4);
@@ -86,10 +84,9 @@ public class Enemy : MonoBehaviour
 					if (initDirection == 2 || initDirection == 4)
 						if (!(this.transform.position.x >= movementLimits.x))
 						{
-							float __x20_ = this.transform.position.x + movementSpeed;
-							UnityEngine.Vector3 _target23_ = this.transform.position;
-							var _assign21_ = _target23_.x = __x20_;
-							UnityEngine.Vector3 _assign22_ = this.transform.position = _target23_;
+							UnityEngine.Vector3 position = this.transform.position;
+							position.x += movementSpeed;
+							this.transform.position = position;
 						}
 						else
 							initDirection = UnityEngine.Random.Range(1, 4);
@@ -97,10 +94,9 @@ public class Enemy : MonoBehaviour
 					if (initDirection == 1 || initDirection == 3)
 						if (!(this.transform.position.y <= - movementLimits.y))
 						{
-							float __y30_ = this.transform.position.y - movementSpeed;
-							UnityEngine.Vector3 _target33_ = this.transform.position;
-							var _assign31_ = _target33_.y = __y30_;
-							UnityEngine.Vector3 _assign32_ = this.transform.position = _target33_;
+							UnityEngine.Vector3 position = this.transform.position;
+							position.y -= movementSpeed;
+							this.transform.position = position;
 						}
 						else
 							initDirection = UnityEngine.Random.Range(1, 4);
@@ -108,10 +104,9 @@ public class Enemy : MonoBehaviour
 					if (initDirection == 2 || initDirection == 4)
 						if (!(this.transform.position.y >= movementLimits.y))
 						{
-							float __y40_ = this.transform.position.y + movementSpeed;
-							UnityEngine.Vector3 _target43_ = this.transform.position;
-							var _assign41_ = _target43_.y = __y40_;
-							UnityEngine.Vector3 _assign42_ = this.transform.position = _target43_;
+							UnityEngine.Vector3 position = this.transform.position;
+							position.y += movementSpeed;
+							this.transform.position = position;
 						}
 						else
 							initDirection = UnityEngine.Random.Range(1, 4);
