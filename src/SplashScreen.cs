@@ -51,18 +51,13 @@ public class SplashScreen : MonoBehaviour
 	public virtual void  Start()
 	{
 		UnityEngine.Time.timeScale = 1;
-		int _width0_ = UnityEngine.Screen.width;
-		UnityEngine.Rect _value1_ = splashTexture.pixelInset;
-		var _assign13_ = _value1_.width = _width0_;
-		UnityEngine.Rect _assign14_ = splashTexture.pixelInset = _value1_;
-		int _height2_ = UnityEngine.Screen.height;
-		UnityEngine.Rect _value4_ = splashTexture.pixelInset;
-		var _assign15_ = _value4_.height = _height2_;
-		UnityEngine.Rect _assign16_ = splashTexture.pixelInset = _value4_;
-		int _a6_ = 0;
-		UnityEngine.Color _target9_ = splashTexture.color;
-		var _assign17_ = _target9_.a = _a6_;
-		UnityEngine.Color _assign18_ = splashTexture.color = _target9_;
+		UnityEngine.Rect pixelInset = splashTexture.pixelInset;
+		pixelInset.width = UnityEngine.Screen.width;
+		pixelInset.height = UnityEngine.Screen.height;
+		splashTexture.pixelInset = pixelInset;
+		UnityEngine.Color color = splashTexture.color;
+		color.a = 0;
+		splashTexture.color = color;
 		appearanceAtTime = UnityEngine.Time.time + appearanceTime;
 		state = 0;
 	}
@@ -88,10 +83,9 @@ public class SplashScreen : MonoBehaviour
 			{
 				// Alpha rises by deltaTime each frame, so with appearanceTime 1 it reaches about 1
 				// as the fade-in ends.
-				float _a0_ = splashTexture.color.a + UnityEngine.Time.deltaTime;
-				UnityEngine.Color _target3_ = splashTexture.color;
-				var _assign1_ = _target3_.a = _a0_;
-				UnityEngine.Color _assign2_ = splashTexture.color = _target3_;
+				UnityEngine.Color color = splashTexture.color;
+				color.a += UnityEngine.Time.deltaTime;
+				splashTexture.color = color;
 			}
 		}
 		
@@ -109,10 +103,9 @@ public class SplashScreen : MonoBehaviour
 			}
 			else
 			{
-				float _a3_ = splashTexture.color.a - UnityEngine.Time.deltaTime;
-				UnityEngine.Color _target6_ = splashTexture.color;
-				var _assign5_ = _target6_.a = _a3_;
-				UnityEngine.Color _assign6_ = splashTexture.color = _target6_;
+				UnityEngine.Color color = splashTexture.color;
+				color.a -= UnityEngine.Time.deltaTime;
+				splashTexture.color = color;
 			}
 		
 		if (state == 3)
