@@ -68,14 +68,10 @@ public class EmmitEnemy : MonoBehaviour
 	public virtual void  FireEnemy()
 	{
 		UnityEngine.Rigidbody currentEnemy;
-		float _r1_ = (UnityEngine.Random.insideUnitCircle * EnGenRange).x;
-		UnityEngine.Vector3 _value2_ = this.transform.localPosition;
-		var _assign5_ = _value2_.x = _r1_;
-		UnityEngine.Vector3 _assign7_ = this.transform.localPosition = _value2_;
-		var _assign6_ = (UnityEngine.Random.insideUnitCircle * EnGenRange / 2).y;
-		UnityEngine.Vector3 _target8_ = this.transform.localPosition;
-		var _assign8_ = _target8_.y = _assign6_;
-		UnityEngine.Vector3 _assign15_ = this.transform.localPosition = _target8_;
+		UnityEngine.Vector3 position = this.transform.localPosition;
+		position.x = (UnityEngine.Random.insideUnitCircle * EnGenRange).x;
+		position.y = (UnityEngine.Random.insideUnitCircle * EnGenRange / 2).y;
+		this.transform.localPosition = position;
 		// This is a float range. With 3 prefabs and increment 2 it spans -30 to 5, and anything
 		// below 1 yields index 0. enemy must not be empty.
 		currEnemyIndex = ((int) UnityEngine.Random.Range(startRNDValue, enemy.Length + complexityIncrement));
