@@ -116,10 +116,9 @@ public class GameLogic : MonoBehaviour
 			UnityEngine.Screen.showCursor = true;
 			// Deactivated and moved out of view at z -100, so it no longer updates or collides.
 			player.active = false;
-			int _z0_ = -100;
-			UnityEngine.Vector3 _value1_ = player.transform.position;
-			var _assign3_ = _value1_.z = _z0_;
-			UnityEngine.Vector3 _assign4_ = player.transform.position = _value1_;
+			UnityEngine.Vector3 position = player.transform.position;
+			position.z = -100;
+			player.transform.position = position;
 			
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 115, UnityEngine.Screen.height / 2 + 10, 230, 60), "ЗАНОВО"))
 				UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel);
