@@ -87,10 +87,10 @@ public class EmmitEnemy : MonoBehaviour
 		currentEnemy.rigidbody.AddTorque(UnityEngine.Vector3.up * enemySpeed * UnityEngine.Random.Range(- 100f, 100f));
 		// Adds up to enemySpeed*complexityIncrement/100 to the size, 0.2 at the defaults. Life
 		// gains that times the increment, truncated, so 0.4 adds nothing yet.
-		float _value11_ = UnityEngine.Random.Range(0, enemySpeed / (100 / complexityIncrement));
-		currentEnemy.transform.localScale = currentEnemy.transform.localScale + new UnityEngine.Vector3(_value11_, _value11_, _value11_);
+		float sizeIncrease = UnityEngine.Random.Range(0, enemySpeed / (100 / complexityIncrement));
+		currentEnemy.transform.localScale = currentEnemy.transform.localScale + new UnityEngine.Vector3(sizeIncrease, sizeIncrease, sizeIncrease);
 		if (currentEnemy.GetComponent(typeof(Enemy)) as Enemy)
-			((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life = ((int) (((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life + (_value11_ * complexityIncrement)));
+			((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life = ((int) (((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life + (sizeIncrease * complexityIncrement)));
 	}
 	
 	/// <summary>

@@ -136,13 +136,13 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	public virtual void  SpawnExplosion(bool PlayerHit)
 	{
-		UnityEngine.GameObject _Detail0_ = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(currentDetonator, this.transform.position, UnityEngine.Quaternion.identity));
+		UnityEngine.GameObject explosion = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(currentDetonator, this.transform.position, UnityEngine.Quaternion.identity));
 		
 		// Player crashes disable the explosion's Point component, so currentDetonator must carry
 		// one.
 		if (PlayerHit)
-			((Point) _Detail0_.GetComponent(typeof(Point))).Enabled = false;
+			((Point) explosion.GetComponent(typeof(Point))).Enabled = false;
 		
-		UnityEngine.Object.Destroy(_Detail0_, explosionLife);
+		UnityEngine.Object.Destroy(explosion, explosionLife);
 	}
 }

@@ -156,9 +156,9 @@ public class GameLogic : MonoBehaviour
 				// Star k shows once decreasedScore reaches starCost*k*currLevel: level 2 with cost
 				// 100 needs 200, 400 and 600. decreasedScore is never reset, so it carries over
 				// between sub-levels.
-				for (int _a0_ = 1; _a0_ < 4; _a0_++)
-					if (decreasedScore >= starCost * _a0_ * currLevel)
-						UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 125 + _a0_ * 50, UnityEngine.Screen.height / 2 - 40, 45, 45), guiStars, UnityEngine.ScaleMode.ScaleToFit);
+				for (int star = 1; star < 4; star++)
+					if (decreasedScore >= starCost * star * currLevel)
+						UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 125 + star * 50, UnityEngine.Screen.height / 2 - 40, 45, 45), guiStars, UnityEngine.ScaleMode.ScaleToFit);
 				
 				// With subLevelsQuantity 3 the scene replays three more sub-levels at rising
 				// currLevel, then loads the next build index.

@@ -125,18 +125,18 @@ public class PlayerBehaviour : MonoBehaviour
 				UnityEngine.Screen.lockCursor = true;
 				UnityEngine.Screen.showCursor = false;
 				UnityEngine.Vector3 position = this.transform.position;
-				float dentalRegen;
+				float horizontalStep;
 				// Mouse X slides the ship sideways and rolls it round the world z axis by the same
 				// amount; Mouse Y moves it along local z.
-				dentalRegen = horizontalSpeed * UnityEngine.Input.GetAxis("Mouse X");
-				this.transform.Translate(dentalRegen, 0, horizontalSpeed * UnityEngine.Input.GetAxis("Mouse Y"));
+				horizontalStep = horizontalSpeed * UnityEngine.Input.GetAxis("Mouse X");
+				this.transform.Translate(horizontalStep, 0, horizontalSpeed * UnityEngine.Input.GetAxis("Mouse Y"));
 				
 				// Any step that leaves x within ±Xlimit or y between -Ylimit/20 and 1.3*Ylimit is
 				// undone whole, with no roll: limits of 4 give y from -0.2 to 5.2.
 				if (this.transform.position.x >= Xlimit || this.transform.position.x <= - Xlimit || this.transform.position.y >= Ylimit * 1.3f || this.transform.position.y <= - Ylimit / 20)
 					this.transform.position = position;
 				else
-				    this.transform.RotateAround(UnityEngine.Vector3.zero, UnityEngine.Vector3.forward, dentalRegen);
+				    this.transform.RotateAround(UnityEngine.Vector3.zero, UnityEngine.Vector3.forward, horizontalStep);
 			}
 		}
 		else
@@ -220,7 +220,7 @@ public class PlayerBehaviour : MonoBehaviour
 			}
 		}
 		
-		for (int _a0_ = 0; _a0_ < weaponLevel; _a0_++)
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(40 + _a0_ * 24, 50, 20, 20), guiStars, UnityEngine.ScaleMode.ScaleToFit);
+		for (int i = 0; i < weaponLevel; i++)
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(40 + i * 24, 50, 20, 20), guiStars, UnityEngine.ScaleMode.ScaleToFit);
 	}
 }
