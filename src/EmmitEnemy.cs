@@ -89,7 +89,7 @@ public class EmmitEnemy : MonoBehaviour
 		// gains that times the increment, truncated, so 0.4 adds nothing yet.
 		float sizeIncrease = UnityEngine.Random.Range(0, enemySpeed / (100 / complexityIncrement));
 		currentEnemy.transform.localScale = currentEnemy.transform.localScale + new UnityEngine.Vector3(sizeIncrease, sizeIncrease, sizeIncrease);
-		if (currentEnemy.GetComponent(typeof(Enemy)) as Enemy)
+		if (currentEnemy.GetComponent(typeof(Enemy)))
 			((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life = ((int) (((Enemy) currentEnemy.GetComponent(typeof(Enemy))).life + (sizeIncrease * complexityIncrement)));
 	}
 	

@@ -193,7 +193,7 @@ public class GameLogic : MonoBehaviour
 			}
 			else
 			{
-				float scoreScale = UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width - 10, UnityEngine.Screen.height / 2, 5, UnityEngine.Screen.height / 2), levelTime - (endLevelTime - UnityEngine.Time.time), levelTime, 0);
+				UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width - 10, UnityEngine.Screen.height / 2, 5, UnityEngine.Screen.height / 2), levelTime - (endLevelTime - UnityEngine.Time.time), levelTime, 0);
 				
 				// The hint shows only in the first 3 seconds: 300 points at level 1 with cost 100.
 				if(levelTime - (endLevelTime - UnityEngine.Time.time) <= 3)

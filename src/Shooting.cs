@@ -26,7 +26,7 @@ public class Shooting : MonoBehaviour
 	public virtual void Update() {
         if (Input.GetButton ("Fire1") && Time.time > nextFire) {
         	Fire();
-            float weap = ((float)(playerBehaviour.weaponLevel));
+            float weap = playerBehaviour.weaponLevel;
             // Each weapon level cuts 0.1 s from the delay; at fireRate 0.5 and level 2 the next
             // shot waits 0.3 s. From level 5 on the delay is zero or below, so a shot can fire
             // every frame.
